@@ -288,8 +288,11 @@ namespace GraphEditor
 		{
 			GraphicsPath line = new GraphicsPath();
 			if (begin == end) end += new Size(1, 1);
-			line.AddLine(begin, end);
-			line.Widen(new Pen(Color.Empty, width));
+			//полоса шириной width вдоль отрезка: GraphicsPath.Widen в Mono не работает
+			double length = GraphEditor.DisplayInf.РасстояниеМеждуТочками(begin, end);
+			float dx = (float)((end.Y - begin.Y) * width / (2 * length)), dy = (float)((begin.X - end.X) * width / (2 * length));
+			line.AddPolygon(new PointF[] { new PointF(begin.X + dx, begin.Y + dy), new PointF(end.X + dx, end.Y + dy),
+				new PointF(end.X - dx, end.Y - dy), new PointF(begin.X - dx, begin.Y - dy) });
 			lines.Add(line);
 			return line;
 		}

@@ -21,7 +21,7 @@ namespace GraphEditor
                 displayPropertyEdge = value;
                 int i;
                 Edge edge;
-                if (value.d || value.dP || value.L || value.Q)
+                if (value.d || value.dP || value.L || value.Q || value.SQ || value.V)
                 {
                     for (i = 0; i < graph.Nodes.Length; i++)
                         foreach (object obj in graph.Nodes[i].edgeList)

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace GraphEditor.Tests
+{
+    /// <summary>
+    /// Drives the program's own controls as a user would: mouse and keys through the controls'
+    /// event methods, menu items by PerformClick, and message boxes answered by a timer.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags All = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, All).GetValue(owner);
+        }
+
+        public static void Call(object owner, string method, params object[] args)
+        {
+            owner.GetType().GetMethod(method, All).Invoke(owner, args);
+        }
+
+        public static MyPanel Canvas(MainWindow window)
+        {
+            return Field<MyPanel>(window, "panel1");
+        }
+
+        public static string TabText(MainWindow window)
+        {
+            return Field<TabPage>(window, "tabPage1").Text;
+        }
+
+        public static void Menu(MainWindow window, string item)
+        {
+            Field<ToolStripItem>(window, item).PerformClick();
+        }
+
+        public static void Mouse(Control control, string what, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            typeof(Control).GetMethod("OnMouse" + what, All)
+                .Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+        }
+
+        /// <summary>Moves to the point, then presses and releases the button there.</summary>
+        public static void Click(Control control, int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            Mouse(control, "Move", x, y);
+            Mouse(control, "Down", x, y, button);
+            Mouse(control, "Up", x, y, button);
+        }
+
+        public static void Key(Form form, Keys key)
+        {
+            typeof(Control).GetMethod("OnKeyDown", All).Invoke(form, new object[] { new KeyEventArgs(key) });
+        }
+
+        /// <summary>
+        /// Runs the action and answers every message box it opens; returns "caption|text" of each.
+        /// </summary>
+        public static List<string> Answering(Action action, DialogResult answer = DialogResult.OK)
+        {
+            List<string> boxes = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().ToArray())
+                    if (box.GetType().Name == "MessageBoxForm" && box.Visible)
+                    {
+                        boxes.Add(box.Text + "|" + Field<string>(box, "msgbox_text"));
+                        box.DialogResult = answer;
+                    }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return boxes;
+        }
+    }
+}
