@@ -257,15 +257,17 @@ namespace GraphEditor
         private void увеличитьToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Reuses the wheel handler with a delta of ±1; only its sign matters there. The mouse
-            // position is in screen coordinates, so zooming is centred relative to that point.
-            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,Control.MousePosition.X, Control.MousePosition.Y, 1));
+            // position is taken in the canvas's coordinates, as Mono gives them to the wheel handler.
+            Point pointer = panel1.PointToClient(Control.MousePosition);
+            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,pointer.X, pointer.Y, 1));
         }
         /// <summary>
         /// уменьшает масштаб рисунка
         /// </summary>
         private void уменьшитьToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,Control.MousePosition.X, Control.MousePosition.Y, -1));
+            Point pointer = panel1.PointToClient(Control.MousePosition);
+            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,pointer.X, pointer.Y, -1));
         }
         /// <summary>
         /// удаляет выделенный объект
