@@ -53,22 +53,23 @@ namespace GraphEditor
             // 
             // label2
             // 
+            this.label2.AutoSize = true;
             this.label2.Location = new System.Drawing.Point(15, 55);
             this.label2.Name = "label2";
-            this.label2.Size = new System.Drawing.Size(150, 26);
+            this.label2.Size = new System.Drawing.Size(140, 13);
             this.label2.TabIndex = 4;
-            this.label2.Text = "Ограничение расхода (м.куб/час), 0 - нет:";
+            this.label2.Text = "Макс. расход (м.куб/час):";
             // 
             // QГРП
             // 
-            this.QГРП.Location = new System.Drawing.Point(27, 84);
+            this.QГРП.Location = new System.Drawing.Point(27, 74);
             this.QГРП.Name = "QГРП";
             this.QГРП.Size = new System.Drawing.Size(117, 20);
             this.QГРП.TabIndex = 1;
             // 
             // ПрименитьГРП
             // 
-            this.ПрименитьГРП.Location = new System.Drawing.Point(49, 118);
+            this.ПрименитьГРП.Location = new System.Drawing.Point(49, 110);
             this.ПрименитьГРП.Name = "ПрименитьГРП";
             this.ПрименитьГРП.Size = new System.Drawing.Size(74, 20);
             this.ПрименитьГРП.TabIndex = 2;

@@ -42,7 +42,7 @@ namespace GraphEditor
             // 
             this.label1.Location = new System.Drawing.Point(15, 7);
             this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(150, 26);
+            this.label1.Size = new System.Drawing.Size(130, 26);
             this.label1.TabIndex = 2;
             this.label1.Text = "Q, узловой расход (м.куб/час):";
             // 

@@ -24,6 +24,43 @@ namespace GraphEditor.Tests
             owner.GetType().GetMethod(method, All).Invoke(owner, args);
         }
 
+        /// <summary>
+        /// Opens the main window on a new project. Windows of earlier tests stay subscribed to the
+        /// static Project.EndOfOperation, so it is cleared first.
+        /// </summary>
+        public static MainWindow Open()
+        {
+            typeof(Project).GetField("EndOfOperation", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            Project.CancelOfOperation = null;
+            MainWindow window = new MainWindow();
+            window.Show();
+            return window;
+        }
+
+        public static Graph Graph()
+        {
+            return Field<Graph>(Program.project, "graph");
+        }
+
+        /// <summary>Сеть → Вставить → Узел, a click at each point, then Esc.</summary>
+        public static Node[] Nodes(MainWindow window, params int[] xy)
+        {
+            Menu(window, "вершинаДугаToolStripMenuItem");
+            for (int i = 0; i < xy.Length; i += 2)
+                Click(Canvas(window), xy[i], xy[i + 1]);
+            Key(window, Keys.Escape);
+            return Graph().Nodes;
+        }
+
+        /// <summary>Сеть → Вставить → Участок, a click on each node of a pair, then Esc.</summary>
+        public static void Sections(MainWindow window, params Node[] pairs)
+        {
+            Menu(window, "дугаToolStripMenuItem");
+            foreach (Node node in pairs)
+                Click(Canvas(window), node.pointWhereDraw.X, node.pointWhereDraw.Y);
+            Key(window, Keys.Escape);
+        }
+
         public static MyPanel Canvas(MainWindow window)
         {
             return Field<MyPanel>(window, "panel1");
@@ -34,9 +71,14 @@ namespace GraphEditor.Tests
             return Field<TabPage>(window, "tabPage1").Text;
         }
 
-        public static void Menu(MainWindow window, string item)
+        public static void Menu(Form window, string item)
         {
             Field<ToolStripItem>(window, item).PerformClick();
+        }
+
+        public static void Type(object page, string box, string text)
+        {
+            Field<TextBox>(page, box).Text = text;
         }
 
         public static void Mouse(Control control, string what, int x, int y, MouseButtons button = MouseButtons.Left)
@@ -45,9 +87,13 @@ namespace GraphEditor.Tests
                 .Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
         }
 
-        /// <summary>Moves to the point, then presses and releases the button there.</summary>
+        /// <summary>
+        /// Moves to the point, then presses and releases the button there. A drawn section follows
+        /// the node found on the previous move, so the pointer moves twice, as a hand does.
+        /// </summary>
         public static void Click(Control control, int x, int y, MouseButtons button = MouseButtons.Left)
         {
+            Mouse(control, "Move", x, y);
             Mouse(control, "Move", x, y);
             Mouse(control, "Down", x, y, button);
             Mouse(control, "Up", x, y, button);
