@@ -105,6 +105,25 @@ namespace GraphEditor.Tests
         }
 
         /// <summary>
+        /// Runs the action that shows a modal dialog of type T, and lets act work in it.
+        /// </summary>
+        public static void InDialog<T>(Action open, Action<T> act) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog == null) return;
+                timer.Stop();
+                act(dialog);
+            };
+            timer.Start();
+            try { open(); }
+            finally { timer.Dispose(); }
+        }
+
+        /// <summary>
         /// Runs the action and answers every message box it opens; returns "caption|text" of each.
         /// </summary>
         public static List<string> Answering(Action action, DialogResult answer = DialogResult.OK)

@@ -1,0 +1,64 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace GraphEditor.Tests
+{
+    public class ViewTests
+    {
+        [Fact]
+        public void ZoomStepsAndTheWheelKeepsThePointUnderThePointer()
+        {
+            using (MainWindow window = Ui.Open())
+            {
+                MyPanel canvas = Ui.Canvas(window);
+                Assert.True(canvas.ScaleDown());
+                Assert.Equal(0.95f, Project.scale, 3);
+                Assert.True(canvas.ScaleUp());
+                Assert.True(canvas.ScaleUp());
+                Assert.Equal(1.5f, Project.scale, 3);
+                Assert.Equal(new Size(4500, 4500), canvas.AutoScrollMinSize);
+
+                Point pointer = new Point(300, 250);
+                Point underPointer = Project.TranslatePhisicToLogic(pointer);
+                // Mono hands the form's wheel event the pointer in the canvas's coordinates
+                typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(window, new object[] { new MouseEventArgs(MouseButtons.None, 0, pointer.X, pointer.Y, 120) });
+                Assert.Equal(2f, Project.scale, 3);
+                Point now = Project.TranslatePhisicToLogic(pointer);
+                Assert.InRange(now.X - underPointer.X, -1, 1);
+                Assert.InRange(now.Y - underPointer.Y, -1, 1);
+            }
+        }
+
+        [Fact]
+        public void BackgroundLoadsScalesOnItsOwnAndGoes()
+        {
+            string picture = Path.Combine(Path.GetTempPath(), "plan.png");
+            using (Bitmap plan = new Bitmap(40, 30)) plan.Save(picture);
+            using (MainWindow window = Ui.Open())
+            {
+                // Файл → Фоновый рисунок → Загрузить, with the file the dialog would give
+                typeof(MainWindow).GetField("imagePath", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .SetValue(window, picture);
+                Ui.Call(window, "ЗагрузкаФона");
+                Assert.NotNull(Ui.Field<Image>(window, "image"));
+                Assert.True(Ui.Field<ToolStripMenuItem>(window, "фоновыйРисунокToolStripMenuItem").Enabled);
+
+                Ui.Menu(window, "увToolStripMenuItem");
+                Ui.Menu(window, "увToolStripMenuItem");
+                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
+                Assert.Equal(2f, Ui.Field<float>(window, "imageScale"));
+                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
+                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
+                Assert.Equal(0.9f, Ui.Field<float>(window, "imageScale"), 3);
+                Assert.Equal(1f, Project.scale);
+
+                Ui.Menu(window, "убратьToolStripMenuItem");
+                Assert.Null(Ui.Field<Image>(window, "image"));
+                Assert.False(Ui.Field<ToolStripMenuItem>(window, "фоновыйРисунокToolStripMenuItem").Enabled);
+            }
+        }
+    }
+}
