@@ -189,6 +189,8 @@ namespace GraphEditor
             this.toolStripTextBox1.MaxLength = 5;
             this.toolStripTextBox1.Name = "toolStripTextBox1";
             this.toolStripTextBox1.Size = new System.Drawing.Size(105, 27);
+            // Mono sizes a tool strip text box by its text alone, which leaves an empty one 0 wide
+            this.toolStripTextBox1.TextBox.MinimumSize = new System.Drawing.Size(105, 0);
             this.toolStripTextBox1.TextChanged += new System.EventHandler(this.toolStripTextBox1_TextChanged);
             // 
             // toolStripButton1

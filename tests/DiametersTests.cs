@@ -26,6 +26,7 @@ namespace GraphEditor.Tests
                     boxes = Ui.Answering(() => { Add(dialog, "headСталь", "0"); Add(dialog, "headСталь", "80"); });
                     // typing a diameter finds it, and the bar's delete button removes it
                     object bar = Ui.Field<object>(dialog, "headСталь");
+                    Assert.Equal(105, Ui.Field<ToolStripTextBox>(bar, "toolStripTextBox1").Width);
                     Ui.Field<ToolStripTextBox>(bar, "toolStripTextBox1").Text = "65";
                     Ui.Field<ToolStripButton>(bar, "toolStripButton2").PerformClick();
                     Ui.Field<Button>(dialog, "buttonOK").PerformClick();
