@@ -33,6 +33,29 @@ namespace GraphEditor.Tests
         }
 
         [Fact]
+        public void CtrlPlusAndMinusZoomAboutThePointer()
+        {
+            using (MainWindow window = Ui.Open())
+            {
+                // the window is put where the pointer lies on its canvas, well away from the screen's corner
+                window.Location = Control.MousePosition - new Size(300, 250);
+                Application.DoEvents();
+                MyPanel canvas = Ui.Canvas(window);
+                Point pointer = canvas.PointToClient(Control.MousePosition);
+                Point underPointer = Project.TranslatePhisicToLogic(pointer);
+
+                Ui.Menu(window, "увеличитьToolStripMenuItem");
+                Ui.Menu(window, "увеличитьToolStripMenuItem");
+                Assert.Equal(2f, Project.scale, 3);
+                Point now = Project.TranslatePhisicToLogic(pointer);
+                Assert.InRange(now.X - underPointer.X, -1, 1);
+                Assert.InRange(now.Y - underPointer.Y, -1, 1);
+                Ui.Menu(window, "уменьшитьToolStripMenuItem");
+                Assert.Equal(1.5f, Project.scale, 3);
+            }
+        }
+
+        [Fact]
         public void BackgroundLoadsScalesOnItsOwnAndGoes()
         {
             string picture = Path.Combine(Path.GetTempPath(), "plan.png");
