@@ -118,6 +118,8 @@ namespace GraphEditor.Tests
                 Ui.Menu(window, "deleteToolStripButton");
                 Assert.Equal(new[] { "0", "2", "ГРП" }, Ui.Graph().Nodes.Select(n => n.Name));
                 Assert.Empty(Ui.Graph().FindIncomingEdges(nodes[2]));
+                // the freed number is given to the next node
+                Assert.Equal("1", Ui.Nodes(window, 200, 200)[1].Name);
             }
         }
     }
