@@ -33,7 +33,8 @@ namespace GraphEditor
         
         /// <summary>
         /// Builds the arrow head once for every note: a closed tip with its point at the line end,
-        /// shared by all instances through arrowPen.
+        /// shared by all instances through arrowPen. It is the cap's stroke path, as Mono draws
+        /// no fill path of a cap.
         /// </summary>
         static DisplayInf()
         {
@@ -43,7 +44,7 @@ namespace GraphEditor
                 gp.AddLine(0, -7, -3, -10);
                 gp.CloseFigure();
                 arrowPen = new Pen(arrowBrush, widthPen);
-                arrowPen.CustomEndCap = new CustomLineCap(gp, null, LineCap.Custom, 7.5f);
+                arrowPen.CustomEndCap = new CustomLineCap(null, gp, LineCap.Custom, 7.5f);
         }
 
         /// <summary>
@@ -100,9 +101,8 @@ namespace GraphEditor
         {
             arrowFrame.Reset();
             arrowFrame.AddLine(startPointOfArrow, endPointOfArrow);
-            // Widen turns the line into a filled outline including the custom end cap, so Draw
-            // fills it instead of stroking.
-            arrowFrame.Widen(arrowPen);
+            // The line stays bare and Draw strokes it with arrowPen, whose custom end cap gives
+            // the head: GraphicsPath.Widen does nothing under Mono.
         }
 
         /// <summary>
@@ -175,7 +175,7 @@ namespace GraphEditor
         /// </summary>
         public virtual void Draw()
         {
-            Project.whereDraw.FillPath(arrowBrush, arrowFrame);
+            Project.whereDraw.DrawPath(arrowPen, arrowFrame);
             Project.whereDraw.FillRectangle(fillBrush, frame);
             Project.whereDraw.DrawRectangle(framePen, frame);
             float x = frame.X +3;

@@ -152,7 +152,6 @@ namespace GraphEditor
             this.flowLayoutPanel2.Controls.Add(this.material);
             this.flowLayoutPanel2.Controls.Add(this.sourceType);
             this.flowLayoutPanel2.Controls.Add(this.ПрименитьДуга);
-            this.flowLayoutPanel2.Dock = System.Windows.Forms.DockStyle.Fill;
             this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
             this.flowLayoutPanel2.Location = new System.Drawing.Point(3, 16);
             this.flowLayoutPanel2.MaximumSize = new System.Drawing.Size(156, 0);
@@ -203,6 +202,7 @@ namespace GraphEditor
             this.label3.AutoSize = true;
             this.label3.Location = new System.Drawing.Point(3, 106);
             this.label3.Margin = new System.Windows.Forms.Padding(3, 6, 3, 0);
+            this.label3.MaximumSize = new System.Drawing.Size(145, 0);
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(100, 26);
             this.label3.TabIndex = 2;
@@ -289,7 +289,7 @@ namespace GraphEditor
             this.ПрименитьДуга.Location = new System.Drawing.Point(35, 320);
             this.ПрименитьДуга.Margin = new System.Windows.Forms.Padding(35, 3, 3, 3);
             this.ПрименитьДуга.Name = "ПрименитьДуга";
-            this.ПрименитьДуга.Size = new System.Drawing.Size(74, 20);
+            this.ПрименитьДуга.Size = new System.Drawing.Size(74, 22);
             this.ПрименитьДуга.TabIndex = 2;
             this.ПрименитьДуга.Text = "Применить";
             this.ПрименитьДуга.UseVisualStyleBackColor = true;

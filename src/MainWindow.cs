@@ -198,12 +198,12 @@ namespace GraphEditor
         private void MainWindow_MouseWheel(object sender, MouseEventArgs e)
         {
             //курсор должен быть над рабочей областью
-            Point pointOfMouse = panel1.PointToClient(PointToScreen(e.Location));
-            // Wheel events reach the form, so the point is converted to panel coordinates and
-            // ignored outside the drawing area.
+            Point pointOfMouse = panel1.PointToClient(Control.MousePosition);
+            // Wheel events reach the form, and under Mono e.Location is relative to the focused
+            // control, so the pointer is taken in panel coordinates; only e.Delta is used.
             if (!panel1.ClientRectangle.Contains(pointOfMouse)) return;
 
-            Point pointOfCursor = Project.TranslatePhisicToLogic(e.Location);
+            Point pointOfCursor = Project.TranslatePhisicToLogic(pointOfMouse);
 
             bool wasChange;
             if (e.Delta > 0) wasChange = panel1.ScaleUp();
@@ -214,7 +214,7 @@ namespace GraphEditor
                         
             // Runs only when ScaleUp or ScaleDown reported a change, so zooming at a scale limit
             // does not move the view.
-            Project.MovePositionInDocument(pointOfCursor, e.Location);
+            Project.MovePositionInDocument(pointOfCursor, pointOfMouse);
 
             CreatePortionFromImage();
         }
@@ -256,18 +256,16 @@ namespace GraphEditor
         /// </summary>
         private void увеличитьToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            // Reuses the wheel handler with a delta of ±1; only its sign matters there. The mouse
-            // position is taken in the canvas's coordinates, as Mono gives them to the wheel handler.
-            Point pointer = panel1.PointToClient(Control.MousePosition);
-            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,pointer.X, pointer.Y, 1));
+            // Reuses the wheel handler with a delta of ±1; only its sign matters there, and the
+            // handler takes the mouse position itself, so zooming is centred on the pointer.
+            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,Control.MousePosition.X, Control.MousePosition.Y, 1));
         }
         /// <summary>
         /// уменьшает масштаб рисунка
         /// </summary>
         private void уменьшитьToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Point pointer = panel1.PointToClient(Control.MousePosition);
-            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,pointer.X, pointer.Y, -1));
+            MainWindow_MouseWheel(null, new MouseEventArgs(MouseButtons.Middle, 0 ,Control.MousePosition.X, Control.MousePosition.Y, -1));
         }
         /// <summary>
         /// удаляет выделенный объект
@@ -547,7 +545,7 @@ namespace GraphEditor
                 // The project data is read first, then the background path and scale, matching the
                 // order the save method writes them.
                 Program.LoadProject(projectFile, panel1);
-                projectPropertyPage.Activate(Program.project);
+                Graph_SelectedElement(null);
 
                 BinaryReader rdr = new BinaryReader(projectFile);
                 imagePath = rdr.ReadString();
@@ -603,7 +601,7 @@ namespace GraphEditor
             panel1.AutoScrollMinSize = new Size(3000, 3000);
             Program.NewProject(panel1, panel1.AutoScrollMinSize);
             убратьToolStripMenuItem_Click(null, null);//убираем фоновый рисунок 
-            projectPropertyPage.Activate(Program.project);
+            Graph_SelectedElement(null);
             panel1.AutoScrollPosition = new Point(0, 0);
             panel1.Invalidate();
         }

@@ -60,6 +60,26 @@ namespace GraphEditor.Tests
                 Ui.Mouse(canvas, "Move", frame.X + 35, frame.Y + 45);
                 Ui.Mouse(canvas, "Up", frame.X + 35, frame.Y + 45);
                 Assert.Equal(frame.Location + new Size(30, 40), Ui.Field<Rectangle>(inf, "frame").Location);
+
+                // a callout moved away keeps a silver arrow to its section
+                inf = Ui.Field<object>(edge, "Inf");
+                frame = Ui.Field<Rectangle>(inf, "frame");
+                Ui.Mouse(canvas, "Down", frame.X + 5, frame.Y + 5);
+                Ui.Mouse(canvas, "Move", frame.X + 5, frame.Y + 255);
+                Ui.Mouse(canvas, "Up", frame.X + 5, frame.Y + 255);
+                Point start = Ui.Field<Point>(inf, "startPointOfArrow"), end = Ui.Field<Point>(inf, "endPointOfArrow");
+                using (Bitmap picture = new Bitmap(600, 600))
+                using (Graphics g = Graphics.FromImage(picture))
+                {
+                    g.Clear(Color.White);
+                    window.MainWindow_Paint(canvas, new PaintEventArgs(g, new Rectangle(0, 0, 600, 600)));
+                    // across its middle the arrow is as wide as its pen, not a bare hairline
+                    Point middle = new Point((start.X + end.X) / 2, (start.Y + end.Y) / 2);
+                    int across = 0;
+                    for (int x = middle.X - 4; x <= middle.X + 4; x++)
+                        if (picture.GetPixel(x, middle.Y).R < 240) across++;
+                    Assert.InRange(across, 2, 4);
+                }
             }
         }
 

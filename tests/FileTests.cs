@@ -25,12 +25,22 @@ namespace GraphEditor.Tests
                 Ui.Answering(() => Ui.Menu(window, "тупиковаяСетьToolStripMenuItem"), System.Windows.Forms.DialogResult.Yes);
                 Ui.Canvas(window).ScaleUp();
 
-                MemoryStream file = new MemoryStream();
-                Program.project.Save(file);
-                Ui.Answering(() => Ui.Menu(window, "новыйПроектToolStripMenuItem"), System.Windows.Forms.DialogResult.No);
+                // Сохранить как…, Новый проект and Открыть… with a node's page open before each
+                string file = Path.Combine(Path.GetTempPath(), "сеть.gaz");
+                File.Delete(file);
+                Ui.Click(Ui.Canvas(window), 300, 100);
+                Ui.InFileDialog(() => Ui.Menu(window, "сохранитьКакToolStripMenuItem"), file);
+                Ui.Menu(window, "новыйПроектToolStripMenuItem");
                 Assert.Empty(Ui.Graph().Nodes);
-                file.Position = 0;
-                Program.LoadProject(file, Ui.Canvas(window));
+                Assert.Equal("Свойства : Проект", Ui.TabText(window));
+                Ui.Type(Ui.Field<object>(window, "projectPropertyPage"), "минДавлениеСети", "1800");
+                Ui.Click(Ui.Canvas(window), 400, 400);
+                Assert.Equal(1800, Program.project.минДавление);
+
+                Ui.Nodes(window, 100, 100);
+                Ui.Click(Ui.Canvas(window), 100, 100);
+                Ui.Answering(() => Ui.InFileDialog(() => Ui.Menu(window, "открытьToolStripMenuItem"), file), System.Windows.Forms.DialogResult.No);
+                Assert.Equal("Свойства : Проект", Ui.TabText(window));
 
                 nodes = Ui.Graph().Nodes;
                 Assert.Equal(new[] { "0", "1", "ГРП" }, nodes.Select(n => n.Name));

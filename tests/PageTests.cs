@@ -58,6 +58,14 @@ namespace GraphEditor.Tests
                 Assert.False(edge.подземный);
                 Assert.Equal(Color.LightBlue, Ui.Field<SolidBrush>(edge, "mainBrush").Color);
 
+                // the whole page is reached in the tab, and Применить has room for its caption
+                System.Windows.Forms.Control tab = Ui.Field<System.Windows.Forms.Control>(window, "tabPage1");
+                System.Windows.Forms.Control results = Ui.Field<System.Windows.Forms.Control>(page, "расчетныеДанныеУчасток");
+                Assert.InRange(tab.PointToClient(results.PointToScreen(new Point(0, results.Height))).Y, 0, tab.DisplayRectangle.Bottom);
+                System.Windows.Forms.Button apply = Ui.Field<System.Windows.Forms.Button>(page, "ПрименитьДуга");
+                Assert.InRange(apply.Bottom, 0, apply.Parent.ClientSize.Height);
+                Assert.InRange(System.Windows.Forms.TextRenderer.MeasureText(apply.Text, apply.Font).Height, 0, apply.Height - 8);
+
                 // a designed section has no diameter of its own
                 Ui.Field<System.Windows.Forms.ComboBox>(page, "comboBoxType").SelectedIndex = 0;
                 Assert.Equal(TypesOfEdge.проектируемый, edge.Type);

@@ -113,7 +113,7 @@ namespace GraphEditor.Tests
             timer.Interval = 50;
             timer.Tick += delegate
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && !(f is MainWindow));
                 if (dialog == null) return;
                 timer.Stop();
                 act(dialog);
@@ -121,6 +121,19 @@ namespace GraphEditor.Tests
             timer.Start();
             try { open(); }
             finally { timer.Dispose(); }
+        }
+
+        /// <summary>
+        /// Runs the action that shows a file dialog, and chooses the file in it.
+        /// </summary>
+        public static void InFileDialog(Action open, string file)
+        {
+            InDialog<Form>(open, form =>
+            {
+                FileDialog dialog = Field<FileDialog>(form, "owner");
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = file;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", All).GetValue(dialog)).PerformClick();
+            });
         }
 
         /// <summary>
