@@ -81,10 +81,10 @@ namespace GraphEditor.Tests
             Field<TextBox>(page, box).Text = text;
         }
 
-        public static void Mouse(Control control, string what, int x, int y, MouseButtons button = MouseButtons.Left)
+        public static void Mouse(Control control, string what, int x, int y, MouseButtons button = MouseButtons.Left, int delta = 0)
         {
             typeof(Control).GetMethod("OnMouse" + what, All)
-                .Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+                .Invoke(control, new object[] { new MouseEventArgs(button, 1, x, y, delta) });
         }
 
         /// <summary>

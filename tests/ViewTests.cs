@@ -7,12 +7,6 @@ namespace GraphEditor.Tests
 {
     public class ViewTests
     {
-        static void Wheel(MainWindow window, int delta)
-        {
-            typeof(Control).GetMethod("OnMouseWheel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(window, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, delta) });
-        }
-
         [Fact]
         public void ZoomStepsAndTheWheelKeepsThePointUnderThePointer()
         {
@@ -31,7 +25,7 @@ namespace GraphEditor.Tests
                 // Mono hands the form's wheel event a point relative to the focused control, so
                 // the one given here is not the pointer's
                 Cursor.Position = canvas.PointToScreen(pointer);
-                Wheel(window, 120);
+                Ui.Mouse(window, "Wheel", 10, 10, MouseButtons.None, 120);
                 Assert.Equal(2f, Project.scale, 3);
                 Point now = Project.TranslatePhisicToLogic(pointer);
                 Assert.InRange(now.X - underPointer.X, -1, 1);
@@ -39,7 +33,7 @@ namespace GraphEditor.Tests
 
                 // over the property page the wheel scrolls the page alone
                 Cursor.Position = Ui.Field<TabPage>(window, "tabPage1").PointToScreen(new Point(50, 50));
-                Wheel(window, -120);
+                Ui.Mouse(window, "Wheel", 10, 10, MouseButtons.None, -120);
                 Assert.Equal(2f, Project.scale, 3);
             }
         }
