@@ -15,9 +15,9 @@ namespace GraphEditor
         public delegate void MoverDelegate(Point location);
 
         /// <summary>
-        /// Static, so the latest instance's window replaces the one every other instance uses.
+        /// Each instance keeps its own window, so its mouse-up unhooks from the window it hooked.
         /// </summary>
-        private static Control Window;   
+        private Control Window;   
         private Size OffsetL;
         private MoverDelegate MoveFunc; 
 

@@ -303,6 +303,7 @@ namespace GraphEditor
 
 
 			faceOfEdge.MakeEmpty();
+			foreach (GraphicsPath line in lines) line.Dispose();
 			lines.Clear();
 
 			Point prevPoint = begin;
@@ -420,6 +421,8 @@ namespace GraphEditor
 				}
 				
 				Project.whereDraw.FillPath(selectBrush, gp);
+				gp.Dispose();
+				selectPen.Dispose();
 
 				foreach (TwistPoint twist in twistPoints)
 				{

@@ -405,10 +405,11 @@ namespace GraphEditor
 
         void ПоказатьСвойстваДуги()
         {
-            // Selecting the index raises SelectedIndexChanged, which writes Type back, toggles the
+            // Selecting a new index raises SelectedIndexChanged, which writes Type back, toggles the
             // diameter box and for index 0 sets dTemp to 0; so opening a designed section clears
-            // any stored existing diameter.
+            // any stored existing diameter. The same index raises nothing, so the box is filled here.
             comboBoxType.SelectedIndex = (int)edge.Type;
+            textBoxD.Text = edge.dTemp == 0 ? "?" : edge.Display_dTemp;
             ДлинаДуги.Text = edge.L == 0? "?":edge.L.ToString(); ;
             qДуги.Text = edge.Q.ToString();
             if (edge.сталь) radioButtonСталь.Checked = true; else radioButtonПолиэт.Checked = true;

@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
+using System.Collections.Generic;
+using System.Drawing;
 
 namespace GraphEditor
 {
@@ -40,6 +43,7 @@ namespace GraphEditor
 		public static Graph Load(Stream stream, Project prj)
 		{
 			BinaryFormatter binForm = new BinaryFormatter();
+			binForm.Binder = new ProjectFileBinder();
 			Graph retGraph = (Graph)binForm.Deserialize(stream);
 			nameOfNodesList = (ArrayList)binForm.Deserialize(stream);
 
@@ -433,6 +437,23 @@ namespace GraphEditor
 				N.DrawInf();
 			}
 			
+		}
+	}
+
+	/// <summary>
+	/// Файл проекта читается только в типы самой программы и данные, из которых они состоят
+	/// </summary>
+	internal class ProjectFileBinder : SerializationBinder
+	{
+		private static readonly Type[] типыДанных = { typeof(ArrayList), typeof(List<double>), typeof(List<string>),
+			typeof(Point), typeof(Rectangle), typeof(Size), typeof(float) };
+
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			Type type = typeof(Graph).Assembly.GetType(typeName) ?? Array.Find(типыДанных, t => t.FullName == typeName);
+			if (type == null)
+				throw new SerializationException("Недопустимый тип в файле проекта: " + typeName);
+			return type;
 		}
 	}
 }

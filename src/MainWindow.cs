@@ -122,6 +122,7 @@ namespace GraphEditor
             imgGraphics.TranslateTransform(panel1.AutoScrollPosition.X, panel1.AutoScrollPosition.Y);
             imgGraphics.ScaleTransform(Project.scale * imageScale, Project.scale * imageScale);
             imgGraphics.DrawImage(image,new Point(0,0));
+            imgGraphics.Dispose();
         }
         // событие рисования
         public void MainWindow_Paint(object sender, PaintEventArgs e)
@@ -137,8 +138,9 @@ namespace GraphEditor
             e.Graphics.TranslateTransform(panel1.AutoScrollPosition.X, panel1.AutoScrollPosition.Y);
             e.Graphics.ScaleTransform(Project.scale, Project.scale);
             //рисуем область документа
-            e.Graphics.DrawRectangle(new Pen(new SolidBrush(Color.Violet), 5), new Rectangle(-5, -5
-                , Project.sizeOfDocument.Width+10, Project.sizeOfDocument.Height+10));
+            using (Pen documentPen = new Pen(Color.Violet, 5))
+                e.Graphics.DrawRectangle(documentPen, new Rectangle(-5, -5
+                    , Project.sizeOfDocument.Width+10, Project.sizeOfDocument.Height+10));
 
             Program.project.Draw(e.Graphics);   
         }
@@ -388,6 +390,7 @@ namespace GraphEditor
             {
                 image.Dispose();
                 image = null;  
+                imagePath = null;
                 фоновыйРисунокToolStripMenuItem.Enabled = false;
                 foreach (ToolStripMenuItem o in фоновыйРисунокToolStripMenuItem.DropDownItems) o.Available = false;
                 panel1.Invalidate();
@@ -463,7 +466,12 @@ namespace GraphEditor
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 // OpenFile opens the chosen file for writing, which replaces any earlier
-                // projectFile reference.
+                // projectFile, so that one is closed first.
+                if (projectFile != null)
+                {
+                    projectFile.Close();
+                    projectFile = null;
+                }
                 if ((projectFile = (FileStream)(saveFileDialog1.OpenFile())) != null)
                 {                    
                     return true;
@@ -556,6 +564,7 @@ namespace GraphEditor
                 // into the catch below and closes the file.
                 imageScale = rdr.ReadSingle();
                 panel1.AutoScrollPosition = new Point(0, 0);
+                CreatePortionFromImage();
                 panel1.Invalidate();
             }
             catch (Exception)
@@ -681,9 +690,10 @@ namespace GraphEditor
                 Project.CancelOfOperation();
             СтрокаСостояния.Text = null;
 
-            imagePath = SelectImageFile(Directory.GetCurrentDirectory());
-            if (imagePath != null)
+            String path = SelectImageFile(Directory.GetCurrentDirectory());
+            if (path != null)
             {
+                imagePath = path;
                 ЗагрузкаФона();
             }
             panel1.Invalidate();

@@ -62,7 +62,7 @@ namespace GraphEditor
         /// <summary>
         /// Шаблон для проверки вставляемого числа из буфера обмена
         /// </summary>
-        private const string NumberTemplate = @"^\d+,?\d+$";
+        private const string NumberTemplate = @"^\d+(,\d+)?$";
         /// <summary>
         /// Set by OnKeyDown for Ctrl+C/V/X/A so OnKeyPress lets the control character of that
         /// shortcut through.
@@ -92,6 +92,7 @@ namespace GraphEditor
  	        if(e.Control && (e.KeyCode == Keys.C || e.KeyCode == Keys.V || e.KeyCode == Keys.X || e.KeyCode == Keys.A))
                 hotKeys = true;
             else hotKeys = false;
+            base.OnKeyDown(e);
         }
         protected override void WndProc(ref Message m)
         {

@@ -308,6 +308,7 @@ namespace GraphEditor
         {
             bounds = new Rectangle(x - width / 2, y - width / 2, width, width);
             // The brush is tied to bounds, so it is recreated each time the node moves.
+            if (originalBrush != null) originalBrush.Dispose();
             originalBrush = new LinearGradientBrush(bounds, Color.White, Color.FromArgb(242,145,8), 45.0f);
             
             // Reset before AddEllipse, otherwise old ellipses stay in the path and hit testing

@@ -484,6 +484,7 @@ namespace GraphEditor
         private void _Load(Stream stream)
         {
             BinaryFormatter SF = new BinaryFormatter();
+            SF.Binder = new ProjectFileBinder();
             this.graph = Graph.Load(stream, this);
             scale = (float)SF.Deserialize(stream);
             SizeOfDocument = (Size)SF.Deserialize(stream);
@@ -498,6 +499,7 @@ namespace GraphEditor
         {
             Project result;
             BinaryFormatter SF = new BinaryFormatter();
+            SF.Binder = new ProjectFileBinder();
             result = (Project)SF.Deserialize(stream);
             result._Load(stream);
             return result;
@@ -864,13 +866,11 @@ namespace GraphEditor
                         }
                         else
                         {
-                            e.d = диаметрыПолиэт[диаметрыПолиэт.Count - 1];
+                            // диаметрыПолиэт идут по убыванию: берется последний не меньший эквивалентного
+                            e.d = диаметрыПолиэт[0];
                             foreach (double диаметр in диаметрыПолиэт)
-                                if (эквДиаметр >= диаметр)
-                                {
+                                if (эквДиаметр <= диаметр)
                                     e.d = диаметр;
-                                    break;
-                                }
                         }
                         if (!e.подземный)
                         {
@@ -1172,7 +1172,7 @@ namespace GraphEditor
                     γ = 0.0025 * Math.Pow(Re, 0.333);
                 else
                 {
-                    if (мюд < 23)
+                    if (Re * мюд < 23)
                     {
                         if (Re > 4000 && Re < 100000)
                             γ = 0.3164 / Math.Pow(Re, 0.25);

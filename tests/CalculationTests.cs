@@ -45,19 +45,20 @@ namespace GraphEditor.Tests
 
                 // SQ: node demand plus half the path flow of each section down to the leaves
                 Assert.Equal(new double[] { 25, 15, 45 }, edges.Select(e => e.SQ));
-                Assert.Equal(new double[] { 5, 4, 4 }, edges.Select(e => e.d));
-                // dP = 10^6/(162 π²) λ Q²/d^5 ρ 1.1 L, with λ = 0.3164/Re^0.25
-                Assert.Equal(299.78, edges[0].dP, 2);
-                Assert.Equal(707.82, edges[1].dP, 2);
-                Assert.Equal(242.02, edges[2].dP, 2);
+                Assert.Equal(new double[] { 5, 4, 5 }, edges.Select(e => e.d));
+                // dP = 10^6/(162 π²) λ Q²/d^5 ρ 1.1 L; Re k/d is above 23 in steel here, so
+                // λ = 0.11 (k/d + 68/Re)^0.25
+                Assert.Equal(323.88, edges[0].dP, 2);
+                Assert.Equal(761.47, edges[1].dP, 2);
+                Assert.Equal(95.15, edges[2].dP, 2);
                 Assert.Equal(3.54, edges[0].V, 2);
-                Assert.Equal(9.95, edges[2].V, 2);
+                Assert.Equal(6.37, edges[2].V, 2);
                 Node[] nodes = Ui.Graph().Nodes;
-                Assert.Equal(new[] { 2757.98, 2458.20, 2050.16, 3000 }, nodes.Select(n => System.Math.Round(n.начДавление, 2)));
+                Assert.Equal(new[] { 2904.85, 2580.97, 2143.38, 3000 }, nodes.Select(n => System.Math.Round(n.начДавление, 2)));
 
                 Ui.Click(Ui.Canvas(window), 300, 400);
                 Assert.Equal("Свойства : Узел 2", Ui.TabText(window));
-                Assert.Equal("2050", Ui.Field<System.Windows.Forms.TextBox>(Ui.Field<object>(window, "nodePropertyPage"), "давлениеУзла").Text);
+                Assert.Equal("2143", Ui.Field<System.Windows.Forms.TextBox>(Ui.Field<object>(window, "nodePropertyPage"), "давлениеУзла").Text);
                 Ui.Click(Ui.Canvas(window), 400, 200);
                 Assert.Equal("50", Ui.Field<System.Windows.Forms.TextBox>(Ui.Field<object>(window, "edgePropertyPage"), "диаметрДуга").Text);
             }
@@ -130,11 +131,17 @@ namespace GraphEditor.Tests
                 Program.project.диаметрыПолиэт.AddRange(new double[] { 8, 5, 4, 3.2, 2.5, 2 });
                 Assert.Equal(new[] { "Расчет...|Расчет был успешно выполнен!" }, Calculate(window));
 
-                // 4 would give the regulator's above-ground section 9,9 m/s: the next larger is taken
-                Assert.Equal(new double[] { 4, 4, 5 }, edges.Select(e => e.d));
+                // the regulator's section needs 5,6: the smallest size not below it is taken
+                Assert.Equal(new double[] { 4, 4, 8 }, edges.Select(e => e.d));
+                Assert.Equal(8.99, edges[2].dP, 2);
+                Assert.Equal(new[] { 2125.78, 2283.19 }, Ui.Graph().Nodes.Skip(1).Take(2).Select(n => System.Math.Round(n.начДавление, 2)));
+
+                // at 10000 it needs 3,6, and 4 would give the above-ground section 9,9 m/s: the next larger is taken
+                ((GRP)Ui.Graph().Nodes.Last()).начДавление = 10000;
+                Assert.Equal(new[] { "Расчет...|Расчет был успешно выполнен!" }, Calculate(window));
+                Assert.Equal(5, edges[2].d);
                 Assert.Equal(6.37, edges[2].V, 2);
                 Assert.Equal(83.86, edges[2].dP, 2);
-                Assert.Equal(new[] { 2050.92, 2208.33 }, Ui.Graph().Nodes.Skip(1).Take(2).Select(n => System.Math.Round(n.начДавление, 2)));
             }
         }
     }

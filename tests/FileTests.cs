@@ -58,6 +58,18 @@ namespace GraphEditor.Tests
         }
 
         [Fact]
+        public void FileOfOtherTypesIsRefusedBeforeTheyAreBuilt()
+        {
+            using (MainWindow window = Ui.Open())
+            using (MemoryStream file = new MemoryStream())
+            {
+                new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter().Serialize(file, new System.Version(1, 2));
+                file.Position = 0;
+                Assert.Throws<System.Runtime.Serialization.SerializationException>(() => Program.LoadProject(file, Ui.Canvas(window)));
+            }
+        }
+
+        [Fact]
         public void UnsavedChangesAreAskedAboutOnlyWhenThereAreAny()
         {
             using (MainWindow window = Ui.Open())

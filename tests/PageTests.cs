@@ -66,6 +66,18 @@ namespace GraphEditor.Tests
                 Assert.InRange(apply.Bottom, 0, apply.Parent.ClientSize.Height);
                 Assert.InRange(System.Windows.Forms.TextRenderer.MeasureText(apply.Text, apply.Font).Height, 0, apply.Height - 8);
 
+                // the next existing section shows and keeps its own diameter
+                Node third = Ui.Nodes(window, 100, 300)[2];
+                Ui.Sections(window, nodes[0], third);
+                Edge other = (Edge)nodes[0].edgeList[1];
+                other.Type = TypesOfEdge.существующий;
+                other.dTemp = 10;
+                Ui.Click(Ui.Canvas(window), 100, 200);
+                Assert.Equal("100", Ui.Field<System.Windows.Forms.TextBox>(page, "textBoxD").Text);
+                Assert.True(((MyPropertyPage)page).ApplyProperties());
+                Assert.Equal(10, other.dTemp);
+                Ui.Click(Ui.Canvas(window), 200, 100);
+
                 // a designed section has no diameter of its own
                 Ui.Field<System.Windows.Forms.ComboBox>(page, "comboBoxType").SelectedIndex = 0;
                 Assert.Equal(TypesOfEdge.проектируемый, edge.Type);

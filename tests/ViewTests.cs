@@ -84,8 +84,12 @@ namespace GraphEditor.Tests
                 Assert.Equal(0.9f, Ui.Field<float>(window, "imageScale"), 3);
                 Assert.Equal(1f, Project.scale);
 
+                // a cancelled Загрузить keeps the picture's file, which Убрать then drops
+                Ui.InDialog<Form>(() => Ui.Menu(window, "фоноваяКартинкаToolStripMenuItem"), dialog => dialog.DialogResult = DialogResult.Cancel);
+                Assert.Equal(picture, Ui.Field<string>(window, "imagePath"));
                 Ui.Menu(window, "убратьToolStripMenuItem");
                 Assert.Null(Ui.Field<Image>(window, "image"));
+                Assert.Null(Ui.Field<string>(window, "imagePath"));
                 Assert.False(Ui.Field<ToolStripMenuItem>(window, "фоновыйРисунокToolStripMenuItem").Enabled);
             }
         }
