@@ -345,10 +345,10 @@ namespace GraphEditor
 		{
 			if (curTwist == null)
 				return;
-			RectangleF twwistRetangle = curTwist.Face.GetBounds();
-			Rectangle twistRetangle = new Rectangle(location - new Size((int)twwistRetangle.Width / 2, (int)twwistRetangle.Height / 2), new Size((int)twwistRetangle.Width, (int)twwistRetangle.Height));
-			Project.AllocateInDocumentL(ref twistRetangle);
-			curTwist.xy = new Point(twistRetangle.X + twistRetangle.Width / 2, twistRetangle.Y + twistRetangle.Height / 2);
+			RectangleF twistBounds = curTwist.Face.GetBounds();
+			Rectangle twistRectangle = new Rectangle(location - new Size((int)twistBounds.Width / 2, (int)twistBounds.Height / 2), new Size((int)twistBounds.Width, (int)twistBounds.Height));
+			Project.AllocateInDocumentL(ref twistRectangle);
+			curTwist.xy = new Point(twistRectangle.X + twistRectangle.Width / 2, twistRectangle.Y + twistRectangle.Height / 2);
 			ConstructFramework();
 			Project.Window.Invalidate();
 		}
@@ -417,7 +417,7 @@ namespace GraphEditor
 				gp.Widen(selectPen);
 				foreach (TwistPoint twist in twistPoints)
 				{
-					gp.AddEllipse((float)twist.xy.X - lineWidth/2, (float)twist.xy.Y - lineWidth/2, lineWidth, lineWidth);
+					gp.AddEllipse(twist.xy.X - lineWidth/2, twist.xy.Y - lineWidth/2, lineWidth, lineWidth);
 				}
 				
 				Project.whereDraw.FillPath(selectBrush, gp);
@@ -626,7 +626,7 @@ namespace GraphEditor
 		public string Display_dTemp
 		{
 			//Начиная с этого участка все оставлять потом округлять в отчете
-			get { return ((Double)(dTemp * 10)).ToString(); }
+			get { return (dTemp * 10).ToString(); }
 		}
 		public string Display_dP
 		{

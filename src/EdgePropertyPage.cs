@@ -423,7 +423,6 @@ namespace GraphEditor
         {
             base.ApplyProperties();
             bool ok = true;
-            Exception exc;
             // The diameter is read only when its box is visible, that is for the replace and
             // existing types.
             if (textBoxD.Visible)
@@ -438,9 +437,8 @@ namespace GraphEditor
                         edge.dTemp = double.Parse(textBoxD.Text) / 10;
                     textBoxD.Text = edge.dTemp == 0 ? "?" : edge.Display_dTemp;
                 }
-                catch(Exception e)
+                catch(Exception)
                 {
-                    exc = e;
                     MessageBox.Show("Недопустимое значение диаметра трубы!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     textBoxD.Focus();
                     textBoxD.SelectAll();
@@ -458,9 +456,8 @@ namespace GraphEditor
                 edge.L = double.Parse(ДлинаДуги.Text);
                 ДлинаДуги.Text = edge.L == 0 ? "?" : edge.L.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                exc = e;
                 MessageBox.Show("Недопустимое значение длины трубы!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     ДлинаДуги.Focus();
                     ДлинаДуги.SelectAll();
@@ -475,9 +472,8 @@ namespace GraphEditor
                     edge.Q = double.Parse(qДуги.Text);
                 qДуги.Text = edge.Q.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                exc = e;
                 MessageBox.Show("Недопустимое значение расхода участка!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     qДуги.Focus();
                     qДуги.SelectAll();

@@ -86,7 +86,7 @@ namespace GraphEditor
 			while (left <= right)
 			{
 				mid = (left + right) / 2;
-				if ((Node)((Edge)First.edgeList[mid]).endNode == Second)
+				if (((Edge)First.edgeList[mid]).endNode == Second)
 				{
 					return (Edge)First.edgeList[mid];
 				}
@@ -384,8 +384,7 @@ namespace GraphEditor
 		/// </summary>
 		public Node NewNode(int _x, int _y, bool _displayInf)
 		{
-			Node n = new Node(_x, _y, GetNameOfNode(), _displayInf, this);
-			return n;
+			return new Node(_x, _y, GetNameOfNode(), _displayInf, this);
 		}
 		public GRP AddGRP(int _x, int _y, Node dock, bool _displayInf)
 		{
@@ -400,41 +399,32 @@ namespace GraphEditor
 		/// </summary>
 		public void Draw(bool viewEdgeInf, bool viewNodeInf)
 		{
-			Node N;
-			Edge eg;
-
 			foreach (Node n in nodes)
 			{
-				N = ((Node)n);
-				foreach (Edge e in N.edgeList)
+				foreach (Edge e in n.edgeList)
 				{
-					eg = (Edge)e;
-					eg.Draw();
+					e.Draw();
 				}
 			}
 
 			foreach (Node n in nodes)
 			{
-				N = ((Node)n);
-				N.Draw();
+				n.Draw();
 			}
 
 			if (viewEdgeInf)
 			foreach (Node n in nodes)
 			{
-				N = ((Node)n);
-				foreach (Edge e in N.edgeList)
+				foreach (Edge e in n.edgeList)
 				{
-					eg = (Edge)e;
-					eg.DrawInf();
+					e.DrawInf();
 				}
 			}
 
 			if (viewNodeInf)
 			foreach (Node n in nodes)
 			{
-				N = ((Node)n);
-				N.DrawInf();
+				n.DrawInf();
 			}
 			
 		}

@@ -230,7 +230,6 @@ namespace GraphEditor
             else if (num > 9) f = fontSmall;
             else f = fontBig;
 
-            Brush brush = originalBrush;
             if (_temp) 
             { 
                 Project.whereDraw.DrawEllipse(dashPen, bounds);
@@ -238,7 +237,7 @@ namespace GraphEditor
             }
             else
             {
-                Project.whereDraw.FillPath(brush, faceOfNode);
+                Project.whereDraw.FillPath(originalBrush, faceOfNode);
                 Project.whereDraw.DrawString(num.ToString(), f, fontBrush, bounds, textFormat);
                 if (select)
                     Project.whereDraw.DrawPath(selectPen, faceOfNode);
@@ -286,17 +285,14 @@ namespace GraphEditor
         /// </summary>
         protected void SendingMoveMessage()
         {
-            Edge e;
-            // структура edgeList содержит только те рёбра которые начинаются в null точки
-            foreach (Object o in edgeList)
+            // структура edgeList содержит только те рёбра которые начинаются в этом узле
+            foreach (Edge e in edgeList)
             {
-                e = (Edge)o;
                 e.SynchronizeDrawPoints();
             }
-            // Вытаскиваем все ребра, которые входят в null точку.
-            foreach (Edge edg in graph.FindIncomingEdges(this))
+            // Вытаскиваем все ребра, которые входят в этот узел.
+            foreach (Edge e in graph.FindIncomingEdges(this))
             {
-                e = edg;
                 e.SynchronizeDrawPoints();
             }
         }

@@ -20,13 +20,11 @@ namespace GraphEditor
             {
                 displayPropertyEdge = value;
                 int i;
-                Edge edge;
                 if (value.d || value.dP || value.L || value.Q || value.SQ || value.V)
                 {
                     for (i = 0; i < graph.Nodes.Length; i++)
-                        foreach (object obj in graph.Nodes[i].edgeList)
+                        foreach (Edge edge in graph.Nodes[i].edgeList)
                         {
-                            edge = (Edge)obj;
                             edge.DisplayInf = true;
                         }
                     enabledEdgeInf = true;
@@ -34,9 +32,8 @@ namespace GraphEditor
                 else
                 {
                     for (i = 0; i < graph.Nodes.Length; i++)
-                        foreach (object obj in graph.Nodes[i].edgeList)
+                        foreach (Edge edge in graph.Nodes[i].edgeList)
                         {
-                            edge = (Edge)obj;
                             edge.DisplayInf = false;
                         }
                     enabledEdgeInf = false;
@@ -51,15 +48,13 @@ namespace GraphEditor
             set
             {
                 displayPropertyNode = value;
-                Node node;
                 Node[] nodes;
                 if (value.Q || value.начДавление)
                 {
                     nodes = graph.Nodes;
                     for (int i = 0; i < nodes.Length; i++)
                     {
-                        node = nodes[i];
-                        node.DisplayInf = true;
+                        nodes[i].DisplayInf = true;
                     }
                     enabledNodeInf = true;
                 }
@@ -68,8 +63,7 @@ namespace GraphEditor
                     nodes = graph.Nodes;
                     for (int i = 0; i < nodes.Length; i++)
                     {
-                        node = nodes[i];
-                        node.DisplayInf = false;
+                        nodes[i].DisplayInf = false;
                     }
                     enabledNodeInf = false;
                 }
@@ -398,8 +392,7 @@ namespace GraphEditor
                 {
                     ((Node)obj).Select(true);
 
-                    DragByMouse drag =
-                        new DragByMouse(Project.window, new DragByMouse.MoverDelegate(((Node)obj).Move),
+                    new DragByMouse(Project.window, new DragByMouse.MoverDelegate(((Node)obj).Move),
                         new Size(pointL - new Size(((Node)obj).pointWhereDraw)));
 
                 }
@@ -408,8 +401,7 @@ namespace GraphEditor
                     ((Edge)obj).select = true;
                     if (((Edge)obj).SelectTwist(pointL))
                     {
-                        DragByMouse drag =
-                            new DragByMouse(Project.window, new DragByMouse.MoverDelegate(((Edge)obj).CurTwistMove),
+                        new DragByMouse(Project.window, new DragByMouse.MoverDelegate(((Edge)obj).CurTwistMove),
                             new Size(pointL - new Size(((Edge)obj).GetCurTwistCenter())));
                     }
                 }
@@ -458,7 +450,7 @@ namespace GraphEditor
                 {
                     if (((Edge)graph.Nodes[i0].edgeList[i1]).IsSelect(pointL))
                     {
-                        return Select((Edge)graph.Nodes[i0].edgeList[i1], pointL);
+                        return Select(graph.Nodes[i0].edgeList[i1], pointL);
                     }
                 }
             }
@@ -978,12 +970,11 @@ namespace GraphEditor
                     for(; ;)
                     {
                         ge = null;
-                        foreach (object o in curPuth)
+                        foreach (Edge temp in curPuth)
                         {
-                            Edge temp = (Edge)o;
                             if (!temp.просмотрена && temp.Type != TypesOfEdge.существующий && temp.Type != TypesOfEdge.подлежащий_замене)
                             {
-                                ge = (Edge)o;
+                                ge = temp;
                                 break;
                             }
                         }
@@ -1071,12 +1062,11 @@ namespace GraphEditor
                         for (; ; )
                         {
                             ge = null;
-                            foreach (object o in curPuth)
+                            foreach (Edge temp in curPuth)
                             {
-                                Edge temp = (Edge)o;
                                 if (temp.Type != TypesOfEdge.существующий)
                                 {
-                                    ge = (Edge)o;
+                                    ge = temp;
                                     break;
                                 }
                             }
@@ -1253,10 +1243,8 @@ namespace GraphEditor
         {
             if (НачальныйУзел != ГРП)
                 НачальныйУзел.Qрасчетное += НачальныйУзел.Q;
-            Edge edge;
-            foreach (object obj in НачальныйУзел.edgeList)
+            foreach (Edge edge in НачальныйУзел.edgeList)
             {
-                edge = (Edge)obj;
                 if (edge.просмотрена)
                     continue;
                 НачальныйУзел.Qрасчетное += edge.Q * 0.5;
@@ -1264,9 +1252,8 @@ namespace GraphEditor
                 edge.просмотрена = true;
                 УзловыеРасходы(edge.endNode);
             }
-            foreach (Edge incoming in graph.FindIncomingEdges(НачальныйУзел))
+            foreach (Edge edge in graph.FindIncomingEdges(НачальныйУзел))
             {
-                edge = incoming;
                 if (edge.просмотрена)
                     continue;
                 НачальныйУзел.Qрасчетное += edge.Q * 0.5;

@@ -146,7 +146,7 @@ namespace GraphEditor
                 // actually kept.
                 минДавлениеСети.Text = project.минДавление.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 MessageBox.Show("Недопустимое значение минимального давления проекта!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 // With several bad fields, focus ends on the last one reported, since each later
@@ -164,7 +164,7 @@ namespace GraphEditor
                     project.вязкостьГаза = double.Parse(вязкостьГаза.Text);
                 вязкостьГаза.Text = project.вязкостьГаза.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 MessageBox.Show("Недопустимое значение вязкости газа проекта!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 вязкостьГаза.Focus();
@@ -180,7 +180,7 @@ namespace GraphEditor
                     project.плотностьГаза = double.Parse(плотностьГаза.Text);
                 плотностьГаза.Text = project.плотностьГаза.ToString();
             }
-            catch (Exception e)
+            catch (Exception)
             {
                 MessageBox.Show("Недопустимое значение плотности газа проекта!", "Ошибка!", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 плотностьГаза.Focus();
