@@ -46,7 +46,7 @@ namespace GraphEditor
             this.выходToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.графToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.вставитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.вершинаДугаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.вершинаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.дугаToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.удалитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.удалитьВыделенноеToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -57,15 +57,15 @@ namespace GraphEditor
             this.увеличитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.уменьшитьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.фоновыйРисунокToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.увToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.уменьшитьToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.увеличитьФонToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.уменьшитьФонToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.расчетыToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.задатьГРПToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.гидравлическийРасчетToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.тупиковаяСетьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.кольцеваяСетьToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.сортаментToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.сортаментТрубToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
             this.panel1 = new GraphEditor.MyPanel();
             this.tabControl1 = new System.Windows.Forms.TabControl();
@@ -233,18 +233,18 @@ namespace GraphEditor
             // вставитьToolStripMenuItem
             // 
             this.вставитьToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.вершинаДугаToolStripMenuItem,
+            this.вершинаToolStripMenuItem,
             this.дугаToolStripMenuItem});
             this.вставитьToolStripMenuItem.Name = "вставитьToolStripMenuItem";
             this.вставитьToolStripMenuItem.Size = new System.Drawing.Size(159, 24);
             this.вставитьToolStripMenuItem.Text = "&Вставить";
             // 
-            // вершинаДугаToolStripMenuItem
+            // вершинаToolStripMenuItem
             // 
-            this.вершинаДугаToolStripMenuItem.Name = "вершинаДугаToolStripMenuItem";
-            this.вершинаДугаToolStripMenuItem.Size = new System.Drawing.Size(152, 24);
-            this.вершинаДугаToolStripMenuItem.Text = "Узел";
-            this.вершинаДугаToolStripMenuItem.Click += new System.EventHandler(this.вершинаДугаToolStripMenuItem_Click);
+            this.вершинаToolStripMenuItem.Name = "вершинаToolStripMenuItem";
+            this.вершинаToolStripMenuItem.Size = new System.Drawing.Size(152, 24);
+            this.вершинаToolStripMenuItem.Text = "Узел";
+            this.вершинаToolStripMenuItem.Click += new System.EventHandler(this.вершинаToolStripMenuItem_Click);
             // 
             // дугаToolStripMenuItem
             // 
@@ -336,30 +336,30 @@ namespace GraphEditor
             // фоновыйРисунокToolStripMenuItem
             // 
             this.фоновыйРисунокToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.увToolStripMenuItem,
-            this.уменьшитьToolStripMenuItem1});
+            this.увеличитьФонToolStripMenuItem,
+            this.уменьшитьФонToolStripMenuItem});
             this.фоновыйРисунокToolStripMenuItem.Name = "фоновыйРисунокToolStripMenuItem";
             this.фоновыйРисунокToolStripMenuItem.Size = new System.Drawing.Size(225, 24);
             this.фоновыйРисунокToolStripMenuItem.Text = "Фоновый рисунок";
             // 
-            // увToolStripMenuItem
+            // увеличитьФонToolStripMenuItem
             // 
-            this.увToolStripMenuItem.Name = "увToolStripMenuItem";
-            this.увToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton)
+            this.увеличитьФонToolStripMenuItem.Name = "увеличитьФонToolStripMenuItem";
+            this.увеличитьФонToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)((((System.Windows.Forms.Keys.RButton | System.Windows.Forms.Keys.MButton)
                         | System.Windows.Forms.Keys.Space)
                         | System.Windows.Forms.Keys.Control)));
-            this.увToolStripMenuItem.Size = new System.Drawing.Size(262, 24);
-            this.увToolStripMenuItem.Text = "Увеличить";
-            this.увToolStripMenuItem.Click += new System.EventHandler(this.увToolStripMenuItem_Click);
+            this.увеличитьФонToolStripMenuItem.Size = new System.Drawing.Size(262, 24);
+            this.увеличитьФонToolStripMenuItem.Text = "Увеличить";
+            this.увеличитьФонToolStripMenuItem.Click += new System.EventHandler(this.увеличитьФонToolStripMenuItem_Click);
             // 
-            // уменьшитьToolStripMenuItem1
+            // уменьшитьФонToolStripMenuItem
             // 
-            this.уменьшитьToolStripMenuItem1.Name = "уменьшитьToolStripMenuItem1";
-            this.уменьшитьToolStripMenuItem1.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space)
+            this.уменьшитьФонToolStripMenuItem.Name = "уменьшитьФонToolStripMenuItem";
+            this.уменьшитьФонToolStripMenuItem.ShortcutKeys = ((System.Windows.Forms.Keys)(((System.Windows.Forms.Keys.Back | System.Windows.Forms.Keys.Space)
                         | System.Windows.Forms.Keys.Control)));
-            this.уменьшитьToolStripMenuItem1.Size = new System.Drawing.Size(262, 24);
-            this.уменьшитьToolStripMenuItem1.Text = "Уменьшить";
-            this.уменьшитьToolStripMenuItem1.Click += new System.EventHandler(this.уменьшитьToolStripMenuItem1_Click);
+            this.уменьшитьФонToolStripMenuItem.Size = new System.Drawing.Size(262, 24);
+            this.уменьшитьФонToolStripMenuItem.Text = "Уменьшить";
+            this.уменьшитьФонToolStripMenuItem.Click += new System.EventHandler(this.уменьшитьФонToolStripMenuItem_Click);
             // 
             // расчетыToolStripMenuItem
             // 
@@ -404,17 +404,17 @@ namespace GraphEditor
             // сортаментToolStripMenuItem
             // 
             this.сортаментToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1});
+            this.сортаментТрубToolStripMenuItem});
             this.сортаментToolStripMenuItem.Name = "сортаментToolStripMenuItem";
             this.сортаментToolStripMenuItem.Size = new System.Drawing.Size(100, 23);
             this.сортаментToolStripMenuItem.Text = "С&ортамент";
             // 
-            // toolStripMenuItem1
+            // сортаментТрубToolStripMenuItem
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(227, 24);
-            this.toolStripMenuItem1.Text = "Сортамент труб...";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.сортаментТрубToolStripMenuItem.Name = "сортаментТрубToolStripMenuItem";
+            this.сортаментТрубToolStripMenuItem.Size = new System.Drawing.Size(227, 24);
+            this.сортаментТрубToolStripMenuItem.Text = "Сортамент труб...";
+            this.сортаментТрубToolStripMenuItem.Click += new System.EventHandler(this.сортаментТрубToolStripMenuItem_Click);
             // 
             // splitContainer1
             // 
@@ -567,7 +567,7 @@ namespace GraphEditor
             this.nodeToolStripButton.Size = new System.Drawing.Size(23, 22);
             this.nodeToolStripButton.Text = "toolStripButton1";
             this.nodeToolStripButton.ToolTipText = "Узел";
-            this.nodeToolStripButton.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.nodeToolStripButton.Click += new System.EventHandler(this.nodeToolStripButton_Click);
             // 
             // edgeToolStripButton
             // 
@@ -578,7 +578,7 @@ namespace GraphEditor
             this.edgeToolStripButton.Size = new System.Drawing.Size(23, 22);
             this.edgeToolStripButton.Text = "toolStripButton2";
             this.edgeToolStripButton.ToolTipText = "Участок";
-            this.edgeToolStripButton.Click += new System.EventHandler(this.toolStripButton2_Click);
+            this.edgeToolStripButton.Click += new System.EventHandler(this.edgeToolStripButton_Click);
             // 
             // deleteToolStripButton
             // 
@@ -652,7 +652,7 @@ namespace GraphEditor
         private System.Windows.Forms.ToolStripMenuItem выходToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem графToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem вставитьToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem вершинаДугаToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem вершинаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem дугаToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem удалитьToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem удалитьВыделенноеToolStripMenuItem;
@@ -663,8 +663,8 @@ namespace GraphEditor
         private System.Windows.Forms.ToolStripMenuItem увеличитьToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem уменьшитьToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem фоновыйРисунокToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem увToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem уменьшитьToolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem увеличитьФонToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem уменьшитьФонToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem расчетыToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem задатьГРПToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem гидравлическийРасчетToolStripMenuItem;
@@ -684,7 +684,7 @@ namespace GraphEditor
         private System.Windows.Forms.ToolStripButton edgeToolStripButton;
         private System.Windows.Forms.ToolStripButton deleteToolStripButton;
         private System.Windows.Forms.ToolStripMenuItem сортаментToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem сортаментТрубToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem кольцеваяСетьToolStripMenuItem;
     }
 }

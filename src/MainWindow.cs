@@ -81,7 +81,7 @@ namespace GraphEditor
         {
             // After a node or pipe section is finished, the same input mode starts again, so the
             // user can keep placing elements until Esc.
-            if (who == Project.WhatOperationEnd.Node) вершинаДугаToolStripMenuItem_Click(null, null);
+            if (who == Project.WhatOperationEnd.Node) вершинаToolStripMenuItem_Click(null, null);
             else if (who == Project.WhatOperationEnd.Edge) дугаToolStripMenuItem_Click(null, null);
             else
             {
@@ -282,9 +282,9 @@ namespace GraphEditor
             Close();
         }
         /// <summary>
-        /// завершает ввод (отменяет cancel)
+        /// начинает ввод узлов (отменяет текущую операцию)
         /// </summary>
-        private void вершинаДугаToolStripMenuItem_Click(object sender, EventArgs e)
+        private void вершинаToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // Any running input is cancelled first, so only one operation's cancel delegate is
             // active at a time.
@@ -294,7 +294,7 @@ namespace GraphEditor
             СтрокаСостояния.Text = "Нажмите ESC для отмены...";
         }
         /// <summary>
-        /// завершает ввод (отменяет cancel)
+        /// начинает ввод участков (отменяет текущую операцию)
         /// </summary>
         private void дугаToolStripMenuItem_Click(object sender, EventArgs e)
         {
@@ -348,17 +348,17 @@ namespace GraphEditor
         }
 
         /// <summary>
-        /// отркрыть окно диаметров поиска
+        /// открыть окно сортамента труб
         /// </summary>
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void сортаментТрубToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Diameters makeGR = new Diameters(Program.project.диаметрыСталь,  Program.project.диаметрыПолиэт);
-            makeGR.ShowDialog(this);
+            Diameters сортамент = new Diameters(Program.project.диаметрыСталь,  Program.project.диаметрыПолиэт);
+            сортамент.ShowDialog(this);
             // Only OK marks the project changed; the diameter tables are given to the dialog,
             // which edits them.
-            if (makeGR.DialogResult == DialogResult.OK)
+            if (сортамент.DialogResult == DialogResult.OK)
                 Program.project.WereChanges = true;
-            makeGR.Dispose();
+            сортамент.Dispose();
         }
 
         /// <summary>
@@ -698,7 +698,7 @@ namespace GraphEditor
             }
             panel1.Invalidate();
         }
-        private void увToolStripMenuItem_Click(object sender, EventArgs e)
+        private void увеличитьФонToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (image != null)
             {
@@ -707,7 +707,7 @@ namespace GraphEditor
                 panel1.Invalidate();
             }
         }
-        private void уменьшитьToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void уменьшитьФонToolStripMenuItem_Click(object sender, EventArgs e)
         {
             if (image != null)
             {
@@ -751,12 +751,12 @@ namespace GraphEditor
             новыйПроектToolStripMenuItem_Click(null, null);
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void nodeToolStripButton_Click(object sender, EventArgs e)
         {
-            вершинаДугаToolStripMenuItem_Click(null, null);
+            вершинаToolStripMenuItem_Click(null, null);
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void edgeToolStripButton_Click(object sender, EventArgs e)
         {
             дугаToolStripMenuItem_Click(null, null);
         }

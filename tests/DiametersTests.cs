@@ -19,7 +19,7 @@ namespace GraphEditor.Tests
             using (MainWindow window = Ui.Open())
             {
                 List<string> boxes = null;
-                Ui.InDialog<Diameters>(() => Ui.Menu(window, "toolStripMenuItem1"), dialog =>
+                Ui.InDialog<Diameters>(() => Ui.Menu(window, "сортаментТрубToolStripMenuItem"), dialog =>
                 {
                     foreach (string d in new[] { "150", "50", "80", "65" }) Add(dialog, "headСталь", d);
                     foreach (string d in new[] { "63", "110" }) Add(dialog, "headПолиэт", d);
@@ -44,7 +44,7 @@ namespace GraphEditor.Tests
         {
             using (MainWindow window = Ui.Open())
             {
-                Ui.InDialog<Diameters>(() => Ui.Menu(window, "toolStripMenuItem1"), dialog =>
+                Ui.InDialog<Diameters>(() => Ui.Menu(window, "сортаментТрубToolStripMenuItem"), dialog =>
                 {
                     Add(dialog, "headСталь", "50");
                     Add(dialog, "headПолиэт", "63");

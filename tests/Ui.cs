@@ -45,7 +45,7 @@ namespace GraphEditor.Tests
         /// <summary>Сеть → Вставить → Узел, a click at each point, then Esc.</summary>
         public static Node[] Nodes(MainWindow window, params int[] xy)
         {
-            Menu(window, "вершинаДугаToolStripMenuItem");
+            Menu(window, "вершинаToolStripMenuItem");
             for (int i = 0; i < xy.Length; i += 2)
                 Click(Canvas(window), xy[i], xy[i + 1]);
             Key(window, Keys.Escape);

@@ -75,12 +75,12 @@ namespace GraphEditor.Tests
                 Assert.NotNull(Ui.Field<Image>(window, "image"));
                 Assert.True(Ui.Field<ToolStripMenuItem>(window, "фоновыйРисунокToolStripMenuItem").Enabled);
 
-                Ui.Menu(window, "увToolStripMenuItem");
-                Ui.Menu(window, "увToolStripMenuItem");
-                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
+                Ui.Menu(window, "увеличитьФонToolStripMenuItem");
+                Ui.Menu(window, "увеличитьФонToolStripMenuItem");
+                Ui.Menu(window, "уменьшитьФонToolStripMenuItem");
                 Assert.Equal(2f, Ui.Field<float>(window, "imageScale"));
-                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
-                Ui.Menu(window, "уменьшитьToolStripMenuItem1");
+                Ui.Menu(window, "уменьшитьФонToolStripMenuItem");
+                Ui.Menu(window, "уменьшитьФонToolStripMenuItem");
                 Assert.Equal(0.9f, Ui.Field<float>(window, "imageScale"), 3);
                 Assert.Equal(1f, Project.scale);
 
