@@ -95,7 +95,7 @@ namespace GraphEditor
         }
 
         /// <summary>
-        /// Построение стрелки, соединяющей кружок свойств с соответствующим элементом рисунка
+        /// Построение стрелки, соединяющей рамку выноски с соответствующим элементом рисунка
         /// </summary>
         protected virtual void ConstructArrow()
         {
@@ -142,7 +142,7 @@ namespace GraphEditor
         }
 
         /// <summary>
-        /// Попытка переместить кружок свойств
+        /// Попытка переместить рамку выноски
         /// </summary>
         /// <param name="pointer">Координаты курсора</param>
         public virtual bool TryToMove(Point pointer)
@@ -159,7 +159,7 @@ namespace GraphEditor
         }
 
         /// <summary>
-        /// Перемещение кружка свойств в соответствии с перемещением курсора
+        /// Перемещение рамки выноски в соответствии с перемещением курсора
         /// </summary>
         /// <param name="location">Координаты курсора</param>
         protected void MoveFrame(Point location)

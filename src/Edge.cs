@@ -48,14 +48,14 @@ namespace GraphEditor
 		private ArrayList lines = new ArrayList();
 
 		/// <summary>
-		/// начальная точка пересчитана. Обязательно при загрузке графа
+		/// линия нарисована от конечного узла к начальному (AddEdge упорядочивает узлы по номеру)
 		/// </summary>
 		private bool наоборот = false;
 
 		[NonSerializedAttribute]
 		private bool _temp;
 		/// <summary>
-		/// Временный граф?
+		/// Временный участок?
 		/// </summary>
 		public bool temp
 		{
@@ -118,11 +118,11 @@ namespace GraphEditor
 		/// </summary>
 		double _L = 0;
 		/// <summary>
-		/// Отводимое тепло
+		/// Путевой расход
 		/// </summary>
 		double _Q = 0;
 		/// <summary>
-		/// Наружная площадь поверхности
+		/// Расчетный расход
 		/// </summary>
 		double _SQ = -1;
 		/// <summary>
@@ -130,11 +130,11 @@ namespace GraphEditor
 		/// </summary>
 		double _V = -1;
 		/// <summary>
-		/// Внутренний диаметр
+		/// Расчетный диаметр
 		/// </summary>
 		double _d = 0;
 		/// <summary>
-		/// Расчетный диаметр на участке
+		/// Заданный диаметр существующего или подлежащего замене участка
 		/// </summary>
 		double _dTemp = 0;
 		/// <summary>
@@ -143,8 +143,8 @@ namespace GraphEditor
 		double _dP = -1;
 		#endregion
 
-		#region mass: обработка узлов при загрузке/сохранении (нужно для сохранения в массовом узле значения, от какого узла оно предназначается)\
-		//массовая вершина пришла из начала ребра
+		#region обход сети при расчете
+		//участок уже пройден при обходе
 		[NonSerializedAttribute]
 		public bool просмотрена = false;
 		#endregion
@@ -191,7 +191,7 @@ namespace GraphEditor
 		{
 			return faceOfEdge.IsVisible(pt);
 		}
-		//вернуть номер линии ребра (для обработки массового узла)
+		//вернуть номер линии ребра, на которую попал курсор
 		public int WhatLineVisible(Point pt)
 		{
 			for (int i = 0; i < lines.Count; i++)
@@ -483,7 +483,7 @@ namespace GraphEditor
 						else
 							Inf.ChangeCurve(GetCurvePoints());
 					else
-						//необходимо для перерисовывания начального, конечного и масса
+						//необходимо для обновления текста выноски
 						if (value)
 							Inf.ChangeView();
 
@@ -571,7 +571,7 @@ namespace GraphEditor
 			get { return Math.Round(_V, 1, MidpointRounding.AwayFromZero).ToString(); }
 		}
 		/// <summary>
-		/// Расчетный диаметр (дается в метрах)
+		/// Расчетный диаметр (дается в сантиметрах)
 		/// </summary>
 		public double d
 		{
@@ -591,20 +591,13 @@ namespace GraphEditor
 			get { return (_d * 10).ToString(); }
 		}
 		/// <summary>
-		/// Диаметр на учатске
+		/// Заданный диаметр участка (в сантиметрах)
 		/// </summary>
 		public double dTemp
 		{
-			//В Display_dTemp Изменяется округление d Из-за этого graph.Project.Document = true
-			//Как будет создан файл, то не даст открыть его, т.к. придется делать округление
-			//на данном участке кода. Решение:	мы используем только 
-			//dTemp * 10, поэтому делаем умножение в методе Display_dTemp, а здесь не будем делать ничего.
 			get { return _dTemp; }
 			set
 			{
-				//Если округлить по совету MSDN, то можно выкинуть ошибку в MathParser
-
-
 				if (value < 0) throw new Exception("Недопустимо отрицательное значение!");
 				_dTemp = value;
 
@@ -625,7 +618,6 @@ namespace GraphEditor
 		}
 		public string Display_dTemp
 		{
-			//Начиная с этого участка все оставлять потом округлять в отчете
 			get { return (dTemp * 10).ToString(); }
 		}
 		public string Display_dP

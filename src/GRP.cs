@@ -67,7 +67,7 @@ namespace GraphEditor
             Project.whereDraw.FillRectangle(grpFillBrush, frame);
             if (select) Project.whereDraw.DrawRectangle(selectPen, frame);
             else Project.whereDraw.DrawRectangle(grpPen, frame);
-            Project.whereDraw.DrawString("ГРП", grpFont, grpFontBrush, frame, textFormat);
+            Project.whereDraw.DrawString(name, grpFont, grpFontBrush, frame, textFormat);
         }
         
         public override void Move(Point location)

@@ -118,10 +118,10 @@ namespace GraphEditor
                 wereChanges = value;
             }
         }
-        private double defaultминДавление = 2000;//кгс/м2
+        private double defaultминДавление = 2000;//Па
         private double defaultплотностьГаза = 0.73;//кг/м3
         private double defaultвязкостьГаза = 0.000014;
-        public double DefaltминДавление { get { return defaultминДавление; } }
+        public double DefaultминДавление { get { return defaultминДавление; } }
         public double DefaultплотностьГаза { get { return defaultплотностьГаза; } }
         public double DefaultвязкостьГаза { get { return defaultвязкостьГаза; } }
 
@@ -758,7 +758,7 @@ namespace GraphEditor
             return true;
         }
         /// <summary>
-        /// Стирание, используемых картой памяти, параметров расчетов
+        /// Стирание результатов предыдущего расчета
         /// </summary>
         private void ClearAllParameters()
         {

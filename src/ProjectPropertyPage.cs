@@ -139,7 +139,7 @@ namespace GraphEditor
             {
                 // An empty field falls back to the project default instead of being a parse error.
                 if(минДавлениеСети.Text == "")
-                    project.минДавление = project.DefaltминДавление;
+                    project.минДавление = project.DefaultминДавление;
                 else 
                     project.минДавление = double.Parse(минДавлениеСети.Text);
                 // Writing the stored value back shows the user the default or the parsed form
