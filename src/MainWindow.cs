@@ -188,7 +188,7 @@ namespace GraphEditor
                 {
                     // Closing is stopped if the user chose to save and the save failed, or if the
                     // user pressed Cancel.
-                    case DialogResult.Yes: if (!СохранинеПроекта()) e.Cancel = true;  
+                    case DialogResult.Yes: if (!СохранениеПроекта()) e.Cancel = true;  
                         break;
                     case DialogResult.Cancel: e.Cancel = true; break;
                 }
@@ -405,7 +405,7 @@ namespace GraphEditor
                 Project.CancelOfOperation();
             СтрокаСостояния.Text = null;
 
-            СохранинеПроекта();
+            СохранениеПроекта();
         }
 
         /// <summary>
@@ -414,7 +414,7 @@ namespace GraphEditor
         /// is open. Returns false when no file is chosen or writing fails; WereChanges is cleared
         /// only on success.
         /// </summary>
-        private bool СохранинеПроекта()
+        private bool СохранениеПроекта()
         {
             // A file that is already open is reused for every later save, so the stream is rewound
             // to overwrite from the start.
@@ -532,7 +532,7 @@ namespace GraphEditor
             if (Program.project.WereChanges)
                 switch (RememberFileSave())
                 {
-                    case DialogResult.Yes: if (!СохранинеПроекта()) return;
+                    case DialogResult.Yes: if (!СохранениеПроекта()) return;
                         break;
                     case DialogResult.Cancel: return;
                 }
@@ -595,7 +595,7 @@ namespace GraphEditor
             if (Program.project.WereChanges)
                 switch (RememberFileSave())
                 {
-                    case DialogResult.Yes: if (!СохранинеПроекта()) return;
+                    case DialogResult.Yes: if (!СохранениеПроекта()) return;
                         break;
             case DialogResult.Cancel: return;
             }
